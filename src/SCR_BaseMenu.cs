@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public abstract class SCR_BaseMenu : MonoBehaviour {
+
+    public virtual void UpdateMenu()
+    {
+
+    }
+
+}

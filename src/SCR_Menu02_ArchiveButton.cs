@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SCR_Menu02_ArchiveButton : SCR_MenuButton02
+{
+    public override void Activate(SCR_MenuController ctlr)
+    {
+        base.Activate(ctlr);
+        ctlr.SwitchMap(); 
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class SCR_Menu04_Page_Social : SCR_Menu04_Page {
+
+    public override void Awake()
+    {
+        base.Awake();
+    }
+
+	// Use this for initialization
+    public override void Start()
+    {
+        base.Start();
+	}
+	
+	// Update is called once per frame
+    public override void Update()
+    {
+        base.Update();
+	}
+
+    public override void SetupPage()
+    {
+        base.SetupPage();
+
+        Rect rect = new Rect(0, 0, 0, 0);
+
+        //Exit button
+        rect.x = Screen.width * 0.765f;
+        rect.y = Screen.height * 0.895f;
+        rect.width = Screen.width * 0.19f;
+        rect.height = Screen.height * 0.0645f;
+        m_Buttons[0].SetRect(rect);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+abstract public class SCR_Trigger_Base : MonoBehaviour {
+
+	public virtual void OnTriggerEnter(Collider col)
+	{
+	}
+
+}
