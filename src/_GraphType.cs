@@ -1,0 +1,2 @@
+// Node mapping type of NodeGeneratorC
+public enum _GraphType { Grid, AGrid, WayPoint }

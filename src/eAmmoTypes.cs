@@ -1,0 +1,1 @@
+public enum eAmmoTypes { eAT_Normal, eAT_Incendiary, eAT_Explosive, eAT_Toxic }

@@ -1,0 +1,20 @@
+public enum eWeapons
+{
+	eW_None,
+	eW_Beretta,
+	eW_Browning,
+	eW_ColtPython,
+	eW_Colt45,
+	eW_G18,
+	eW_AK47,
+	eW_FAMAS,
+	eW_M16,
+	eW_MK14,
+	eW_SCAR,
+	eW_AA12,
+	eW_BenelliM4,
+	eW_FNTactical,
+	eW_Remington,
+	eW_Spas15,
+	eW_UMP45
+}
