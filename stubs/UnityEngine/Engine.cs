@@ -49,6 +49,13 @@ namespace UnityEngine
 
 		static Engine() { SetScreen(1024, 768); }
 
+		/// <summary>A scene object by name, active or not.</summary>
+		public static GameObject Find(string name)
+		{
+			foreach (GameObject go in s_Objects) if (!go.m_Destroyed && !go.IsAsset && go.name == name) return go;
+			return null;
+		}
+
 		public static void Register(string scene, Action builder) { s_Builders[scene] = builder; }
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void SetPlatform(RuntimePlatform platform) { Application.platform = platform; }
