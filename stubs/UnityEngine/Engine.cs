@@ -37,7 +37,7 @@ namespace UnityEngine
 		/// <summary>Back to a fresh start: no objects, assets, settings, input or time.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_Objects) MarkDestroyed(go);
+			foreach (GameObject go in s_Objects.ToArray()) MarkDestroyed(go);
 			s_Objects.Clear(); s_ToDestroy.Clear(); s_Invokes.Clear(); s_Routines.Clear(); s_Resources.Clear();
 			s_Touching.Clear(); Output.Clear(); Sounds.Clear(); PlayerPrefs.s_Ints.Clear(); Input.s_Axes.Clear();
 			Input.s_Keys.Clear(); Input.s_LastKeys.Clear(); Input.s_Touches = new Touch[0]; s_LastTouches = new Vector2[0];
