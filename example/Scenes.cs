@@ -226,6 +226,7 @@ public static class Scenes
 	{
 		Box("Floor", new Vector3(25, -0.5f, 25), new Vector3(50, 1, 50), k_Walkable);
 		Box("Obstacle", new Vector3(20, 1, 20), new Vector3(2, 2, 20), k_Walkable);
+		Box("Step", new Vector3(10, 0.25f, 45), new Vector3(6, 0.5f, 6), k_Walkable);
 		// a walled-off room
 		Box("Wall_N", new Vector3(43, 1, 48), new Vector3(10, 2, 1), k_Walkable);
 		Box("Wall_S", new Vector3(43, 1, 38), new Vector3(10, 2, 1), k_Walkable);
@@ -245,7 +246,6 @@ public static class Scenes
 		NodeGeneratorC generator = Add<NodeGeneratorC>("NodeGenerator", Vector3.zero);
 		generator.graphType = GraphType;
 		generator.walkableLayer = 1 << k_Walkable;
-		generator.gridSize = GraphType == _GraphType.WayPoint ? 15 : 1;
 		generator.agentRadius = 0.5f;
 		generator.waypoint = waypoints;
 		generator.showGizmo = false;
