@@ -442,7 +442,7 @@ public static class Scenes
 		Enemy<SCR_Enemy_Base>("Enemy_B", new Vector3(15, 1, 10), roomB);
 
 		// the exit and its numpad puzzle
-		SCR_Puzzle_Numpad numpad = Add<SCR_Puzzle_Numpad>("Puzzle_Numpad", Vector3.zero);
+		SCR_Puzzle_Numpad numpad = Add<AudioSource>("Puzzle_Numpad", Vector3.zero).gameObject.AddComponent<SCR_Puzzle_Numpad>();
 		numpad.m_CustomSkin = new GUISkin();
 		numpad.m_ButtonPress = Clip("NumpadPress"); numpad.m_FailSound = Clip("NumpadFail"); numpad.m_Ambient = Clip("NumpadAmbient");
 		Gui("Puzzle_BG", Full(), numpad.transform);
