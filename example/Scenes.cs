@@ -303,7 +303,7 @@ public static class Scenes
 		GameObject enemy = Box(name, position, new Vector3(1, 2, 1), k_Enemies, false, room);
 		enemy.tag = "Enemy";
 		enemy.AddComponent<Rigidbody>();
-		if (typeof(T) == typeof(SCR_Enemy_Base)) enemy.AddComponent<ChaseTransform>().moveSpeed = 2;
+		if (typeof(T) == typeof(SCR_Enemy_Base)) enemy.AddComponent<ChaseTransform>().moveSpeed = 3;
 		enemy.AddComponent<T>();
 		return enemy;
 	}
