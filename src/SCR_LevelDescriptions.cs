@@ -37,7 +37,7 @@ public class SCR_LevelDescriptions : MonoBehaviour {
 
     public string GetDescription(int levelNumber)
     {
-        if (levelNumber >= m_descriptions.Length)
+        if (levelNumber >= m_descriptions.Length || levelNumber < 0)
         { return m_descriptions[0]; }
 
         return m_descriptions[levelNumber];

@@ -116,7 +116,7 @@ public class EnemyTests
 	static int Pixels(Texture2D texture, Color color)
 	{
 		int count = 0;
-		foreach (Color c in texture.GetPixels()) if (c == color) count++;
+		foreach (Color c in texture.GetPixels()) if (c.r == color.r && c.g == color.g && c.a == 1) count++;
 		return count;
 	}
 

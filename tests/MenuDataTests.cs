@@ -49,6 +49,7 @@ public class MenuDataTests
 		Assert.Equal("this is \n Level 05 \n description!", descriptions.GetDescription(5));
 		Assert.Same(descriptions.m_LevelPictures[5], descriptions.GetPicture(5));
 		Assert.Equal(descriptions.GetDescription(0), descriptions.GetDescription(30));
+		Assert.Equal(descriptions.GetDescription(0), descriptions.GetDescription(-1));
 		Assert.Same(descriptions.m_LevelPictures[0], descriptions.GetPicture(-2));
 	}
 

@@ -209,7 +209,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return rotation * new Vector3(1, 0, 0); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent
 		{

@@ -14,7 +14,7 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 center;
-		public Vector3 size = Vector3.one;
+		public Vector3 size = new Vector3(1, 1, 1);
 
 		internal override void GetBox(float grow, out Vector3 min, out Vector3 max)
 		{
@@ -102,7 +102,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Cast(origin, direction, 0, out hitInfo, Mathf.Infinity, k_DefaultLayers); }
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance) { return Cast(origin, direction, radius, out hitInfo, distance, k_DefaultLayers); }
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Cast(origin, direction, radius, out hitInfo, distance, layerMask); }
-		public static bool Linecast(Vector3 start, Vector3 end) { return Linecast(start, end, k_DefaultLayers); }
 		public static bool Linecast(Vector3 start, Vector3 end, int layerMask)
 		{
 			RaycastHit hit;

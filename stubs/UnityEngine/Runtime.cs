@@ -9,7 +9,7 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get { return 0.02f; } }
-		public static float time { get; internal set; }
+		internal static float time;
 		public static float realtimeSinceStartup { get; internal set; }
 	}
 
@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static int height { get; internal set; }
 	}
 
-	public enum KeyCode { None, Backslash, Return, Escape, Space, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, P, R, LeftArrow, RightArrow }
+	public enum KeyCode { Backslash, Return, Escape, Space, Alpha1, Alpha2, P, R, LeftArrow, RightArrow }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
