@@ -25,7 +25,7 @@ public static class Scenes
 	}
 
 	// ---- helpers ----
-	public static T Add<T>(string name, Vector3 position, Transform parent = null) where T : Component
+	static T Add<T>(string name, Vector3 position, Transform parent = null) where T : Component
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
@@ -277,7 +277,6 @@ public static class Scenes
 		script.m_WeaponName = name;
 		script.m_Silhouette = Engine.Blank();
 		script.m_AmmoInBag = 40;
-		script.m_FireSound = Clip("Shot_" + name);
 		return weapon;
 	}
 

@@ -5,7 +5,6 @@ public class SCR_Weapon_Base : MonoBehaviour
 	public Vector3 m_WeaponOffset;
 	public Texture m_Silhouette;
 	public string m_WeaponName;
-	public AudioClip m_FireSound;
 	public float m_ReloadTime = 1.0f;
 	
 	public int m_AmmoInClip;
@@ -54,10 +53,6 @@ public class SCR_Weapon_Base : MonoBehaviour
 		{
 			m_FireTimer = 1.0f / m_RateOfFire;
 			m_AmmoInClip--;
-			if (m_FireSound)
-			{
-				AudioSource.PlayClipAtPoint(m_FireSound, transform.position);
-			}
 			
 			RaycastHit hit;
 			if (Physics.Raycast(transform.position, transform.forward, out hit))
