@@ -431,10 +431,10 @@ public static class Scenes
 		ammo.m_AmmoToGivePrimary = 30; ammo.m_AmmoToGiveAll = 10;
 		Pickup<SCR_Pickup_Health>("Pickup_Health", new Vector3(-20, 1, -6), indicator, roomA).m_HealthBonus = 25;
 		Pickup<SCR_Pickup_Weapon>("Pickup_Weapon", new Vector3(-14, 1, 6), indicator, roomA).m_Weapon = (GameObject)Resources.Load("Prefabs/Weapons/WPN_ak47");
-		Add<Renderer>("VendingMachine", new Vector3(-14, 1, -8), roomA);
-		Box("VendingTrigger", new Vector3(-14, 1, -6), new Vector3(2, 2, 2), 0, true, GameObject.Find("VendingMachine").transform)
-			.AddComponent<SCR_Pickup_VendingMachine>().m_Indicator = indicator;
-		GameObject.Find("VendingTrigger").GetComponent<SCR_Pickup_VendingMachine>().m_VendingSound = Clip("Vending");
+		Transform machine = Add<Renderer>("VendingMachine", new Vector3(-14, 1, -8), roomA).transform;
+		SCR_Pickup_VendingMachine vending = Box("VendingTrigger", new Vector3(-14, 1, -6), new Vector3(2, 2, 2), 0, true, machine).AddComponent<SCR_Pickup_VendingMachine>();
+		vending.m_Indicator = indicator;
+		vending.m_VendingSound = Clip("Vending");
 
 		Enemy<SCR_Enemy_Base>("Enemy_A", new Vector3(-5, 1, 15), roomA);
 		Enemy<SCR_Enemy_Flying_Shooter>("Enemy_Flyer", new Vector3(-5, 4, -15), roomA);

@@ -109,6 +109,7 @@ public class LevelTests
 		Assert.Equal("ak47", Weapon.m_WeaponName);
 		Assert.Same(Play.Find("WeaponHolder").transform, Weapon.transform.parent);
 		Assert.Equal("ak47", Play.Get<SCR_HUD>("GUI_Hud").m_WeaponName.text);
+		Assert.Same(Weapon.m_Silhouette, Play.Get<SCR_HUD>("GUI_Hud").m_Silhouette.texture);
 		Assert.False(Player.m_Weapons[0].gameObject.active);
 	}
 
