@@ -56,12 +56,14 @@ public static class Program
 			case "key": Press(words[1], true); Engine.Step(); Press(words[1], false); Engine.Step(); break;
 			case "hold": Press(words[1], true); break;
 			case "release": Press(words[1], false); break;
-			case "axis": Engine.SetAxis(words[1], Number(words[2])); break;
+			case "axis": Engine.SetAxis(string.Join(" ", words, 1, words.Length - 2), Number(words[words.Length - 1])); break;
 			case "touch": Engine.SetTouches(new Vector2(Number(words[1]), Number(words[2]))); break;
 			case "lift": Engine.SetTouches(); break;
 			case "show": Show(string.Join(" ", words, 1, words.Length - 1)); break;
+			case "prefs": foreach (var pref in Engine.Prefs) Console.WriteLine(pref.Key + " = " + pref.Value); break;
+			case "pixels": Pixels(string.Join(" ", words, 1, words.Length - 1)); break;
 			case "quit": return false;
-			default: Console.WriteLine("? commands: frames N, mouse X Y, click X Y, rclick X Y, key NAME, hold NAME, release NAME, axis NAME VALUE, touch X Y, lift, show NAME, quit"); break;
+			default: Console.WriteLine("? commands: frames N, mouse X Y, click X Y, rclick X Y, key NAME, hold NAME, release NAME, axis NAME VALUE, touch X Y, lift, show NAME, prefs, pixels NAME, quit"); break;
 		}
 		if (Engine.LoadedScene != scene) Console.WriteLine("Scene " + Engine.LoadedScene);
 		return true;
@@ -74,24 +76,48 @@ public static class Program
 		else Engine.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), name), down);
 	}
 
+	// every object of the name: its state, place, turn (Euler angles) and size, and the values of its components
 	static void Show(string name)
 	{
-		GameObject go = Engine.Find(name);
-		if (go == null) { Console.WriteLine(name + ": not in the scene"); return; }
-		Console.WriteLine(name + ": active " + go.active + ", position " + go.transform.position);
-		foreach (Component c in go.GetComponents<Component>())
+		if (Engine.FindAll(name).Count == 0) Console.WriteLine(name + ": not in the scene");
+		foreach (GameObject go in Engine.FindAll(name))
 		{
-			if (c is Transform) continue;
-			Console.Write("  " + c.GetType().Name + ":");
-			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-				Console.Write(" " + f.Name + "=" + Value(f.GetValue(c)));
-			Console.WriteLine();
+			Console.WriteLine(name + ": active " + go.active + ", position " + go.transform.position + ", rotation " + Euler(go.transform.rotation)
+				+ ", scale " + go.transform.localScale);
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				if (c is Transform) continue;
+				Console.Write("  " + c.GetType().Name + ":");
+				if (c is AudioSource) Console.Write(" isPlaying=" + ((AudioSource)c).isPlaying);
+				if (c is Renderer) Console.Write(" texture=" + Value(((Renderer)c).material.mainTexture));
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					Console.Write(" " + f.Name + "=" + Value(f.GetValue(c)));
+				Console.WriteLine();
+			}
 		}
+	}
+
+	static Vector3 Euler(Quaternion q)
+	{
+		double x = Math.Asin(Mathf.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+		double y = Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y));
+		double z = Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z));
+		return new Vector3((float)(x * Mathf.Rad2Deg + 360) % 360, (float)(y * Mathf.Rad2Deg + 360) % 360, (float)(z * Mathf.Rad2Deg + 360) % 360);
+	}
+
+	// the pixels of the object's GUITexture that are not clear
+	static void Pixels(string name)
+	{
+		Texture2D texture = (Texture2D)Engine.Find(name).guiTexture.texture;
+		Color[] pixels = texture.GetPixels();
+		for (int i = 0; i < pixels.Length; i++)
+			if (pixels[i].a > 0)
+				Console.WriteLine("  " + i % texture.width + "," + i / texture.width + ": " + pixels[i].r + " " + pixels[i].g + " " + pixels[i].b + " " + pixels[i].a);
 	}
 
 	static string Value(object value)
 	{
-		if (value is string || !(value is IEnumerable)) return value == null ? "null" : value.ToString();
+		if (value is string || value is UnityEngine.Object || !(value is IEnumerable)) return value == null ? "null" : value.ToString();
 		string text = "[";
 		foreach (object item in (IEnumerable)value) text += (text.Length > 1 ? ", " : "") + Value(item);
 		return text + "]";

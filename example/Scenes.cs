@@ -36,7 +36,7 @@ public static class Scenes
 	static GUITexture Gui(string name, Rect inset, Transform parent = null)
 	{
 		GUITexture gui = Add<GUITexture>(name, Vector3.zero, parent);
-		gui.texture = Engine.Blank();
+		gui.texture = Engine.Blank(name);
 		gui.pixelInset = inset;
 		return gui;
 	}
@@ -46,10 +46,11 @@ public static class Scenes
 		return Gui(name, inset, parent).gameObject.AddComponent<T>();
 	}
 
-	static Texture[] Blanks(int count)
+	// placeholders named after the field they fill and their index, e.g. m_Overlay_2
+	static Texture[] Blanks(string field, int count)
 	{
 		Texture[] textures = new Texture[count];
-		for (int i = 0; i < count; i++) textures[i] = Engine.Blank();
+		for (int i = 0; i < count; i++) textures[i] = Engine.Blank(field + "_" + i);
 		return textures;
 	}
 
@@ -74,19 +75,19 @@ public static class Scenes
 
 	static Rect Full() { return new Rect(0, 0, Screen.width, Screen.height); }
 
-	// ---- G1: loading screen ----
+	// ---- the loading screen ----
 	static void LoadingScene()
 	{
 		Engine.Resource("Prefabs/Managers/MAN_AdManager", Engine.Prefab("MAN_AdManager"));
 		SCR_LoadingScreen screen = GuiScript<SCR_LoadingScreen>("LoadingScreen", Full());
-		screen.m_Sheet = Engine.Blank();
-		screen.m_MobileLoadingTextures = Blanks(9);
-		screen.m_PCLoadingTextures = Blanks(9);
-		screen.m_LoadingTextures = Blanks(1);
-		screen.m_Splashes = Blanks(9);
+		screen.m_Sheet = Engine.Blank("m_Sheet");
+		screen.m_MobileLoadingTextures = Blanks("m_MobileLoadingTextures", 9);
+		screen.m_PCLoadingTextures = Blanks("m_PCLoadingTextures", 9);
+		screen.m_LoadingTextures = Blanks("m_LoadingTextures", 1);
+		screen.m_Splashes = Blanks("m_Splashes", 9);
 	}
 
-	// ---- G2, G19: the page menu ----
+	// ---- the page menu ----
 	static T Button<T>(string name) where T : SCR_Menu04_Button
 	{
 		return GuiScript<T>(name, new Rect());
@@ -109,7 +110,7 @@ public static class Scenes
 	static T Page<T>(string name, int backgrounds, params SCR_Menu04_Button[] buttons) where T : SCR_Menu04_Page
 	{
 		T page = GuiScript<T>(name, Full());
-		((SCR_Menu04_Page)page).m_Backgrounds = Blanks(backgrounds);
+		((SCR_Menu04_Page)page).m_Backgrounds = Blanks("m_Backgrounds", backgrounds);
 		page.m_Buttons = buttons;
 		foreach (SCR_Menu04_Button button in buttons)
 			if (button.transform.parent == null) button.transform.parent = page.transform;
@@ -139,12 +140,12 @@ public static class Scenes
 			levelButtons[i].transform.parent = zones[i < 8 ? 0 : i < 11 ? 1 : 2].transform;
 		}
 		SCR_Menu04_Page_LevelSelect levelSelect = Page<SCR_Menu04_Page_LevelSelect>("Page_LevelSelect", 9, levelButtons);
-		levelSelect.m_Backgrounds = Blanks(zones.Length);
+		levelSelect.m_Backgrounds = Blanks("m_Backgrounds", zones.Length);
 		levelSelect.m_Zones = zones;
 		foreach (GameObject zone in zones) zone.transform.parent = levelSelect.transform;
 
 		SCR_Menu04_Button_Difficulty difficulty = Button<SCR_Menu04_Button_Difficulty>("Button_Difficulty");
-		difficulty.m_Overlay = Blanks(3);
+		difficulty.m_Overlay = Blanks("m_Overlay", 3);
 		SCR_Menu04_Page options = Page<SCR_Menu04_Page_Options>("Page_Options", 9, SwitchTo("Button_Exit", eMenuPages.eMP_Main), difficulty);
 
 		SCR_Menu04_Button_SwitchCard next = Button<SCR_Menu04_Button_SwitchCard>("Button_NextCard");
@@ -152,9 +153,10 @@ public static class Scenes
 		SCR_Menu04_Page_Cast cast = Page<SCR_Menu04_Page_Cast>("Page_Cast", 9, next, Button<SCR_Menu04_Button_SwitchCard>("Button_PreviousCard"),
 			SwitchTo("Button_Exit", eMenuPages.eMP_Main));
 		cast.m_Overlay = GuiScript<SCR_Menu04_CardOverlay>("CardOverlay", Full(), cast.transform);
-		cast.m_Overlay.m_Textures320 = Blanks(4); cast.m_Overlay.m_Textures480 = Blanks(4); cast.m_Overlay.m_Textures640 = Blanks(4);
-		cast.m_Overlay.m_Textures720 = Blanks(4); cast.m_Overlay.m_Textures768 = Blanks(4); cast.m_Overlay.m_Textures1136x640 = Blanks(4);
-		cast.m_Overlay.m_Textures1536 = Blanks(4);
+		cast.m_Overlay.m_Textures320 = Blanks("m_Textures320", 4); cast.m_Overlay.m_Textures480 = Blanks("m_Textures480", 4);
+		cast.m_Overlay.m_Textures640 = Blanks("m_Textures640", 4); cast.m_Overlay.m_Textures720 = Blanks("m_Textures720", 4);
+		cast.m_Overlay.m_Textures768 = Blanks("m_Textures768", 4); cast.m_Overlay.m_Textures1136x640 = Blanks("m_Textures1136x640", 4);
+		cast.m_Overlay.m_Textures1536 = Blanks("m_Textures1536", 4);
 
 		SCR_Menu04_Page inventory = Page<SCR_Menu04_Page_Inventory>("Page_Inventory", 9, SwitchTo("Button_Exit", eMenuPages.eMP_Main));
 		SCR_Menu04_Page_Stats stats = Page<SCR_Menu04_Page_Stats>("Page_Stats", 9, SwitchTo("Button_Exit", eMenuPages.eMP_Main));
@@ -169,7 +171,7 @@ public static class Scenes
 			new SCR_Menu04_Page[] { main, levelSelect, options, cast, inventory, stats, store, social, rewards };
 	}
 
-	// ---- G3: the map menu ----
+	// ---- the map menu ----
 	static T MapButton<T>(string name, Vector3 position, Transform parent = null) where T : SCR_MenuButton02
 	{
 		T button = Add<T>(name, position, parent);
@@ -187,7 +189,7 @@ public static class Scenes
 		controller.m_MoveSpeed = 100;
 
 		SCR_LevelDescriptions descriptions = Add<SCR_LevelDescriptions>("LevelDescriptions", Vector3.zero);
-		descriptions.m_LevelPictures = Blanks(24);
+		descriptions.m_LevelPictures = Blanks("m_LevelPictures", 24);
 
 		SCR_Menu02_LevelSubmenu submenu = Add<SCR_Menu02_LevelSubmenu>("LevelSubmenu", new Vector3(6, 1, 0));
 		submenu.m_Descriptions = descriptions;
@@ -206,7 +208,7 @@ public static class Scenes
 			newGame, level, MapButton<SCR_Menu02_ArchiveButton>("Button_Archive_B", new Vector3(-6, 0, -95)) };
 	}
 
-	// ---- G4: the 3D menu ----
+	// ---- the 3D menu ----
 	static void Menu3D()
 	{
 		MainCamera(Vector3.zero, Quaternion.identity);
@@ -221,7 +223,7 @@ public static class Scenes
 		Box("Button_Resume", new Vector3(0, 3, 10), new Vector3(2, 1, 0.5f), 0).AddComponent<ResumeButton>();
 	}
 
-	// ---- P1 to P7: the path-finding kit ----
+	// ---- the path-finding kit and its five agents ----
 	static void Pathfinding()
 	{
 		Box("Floor", new Vector3(25, -0.5f, 25), new Vector3(50, 1, 50), k_Walkable);
@@ -253,9 +255,10 @@ public static class Scenes
 		MainCamera(new Vector3(25, 60, 25), Quaternion.LookRotation(-Vector3.up, Vector3.forward));
 
 		Add<ChaseMouse>("ChaseMouse", new Vector3(5, 1, 5));
-		Transform target = new GameObject("Target").transform;
-		target.position = new Vector3(10, 1, 30);
-		Add<ChaseTransform>("ChaseTransform", new Vector3(5, 1, 30)).target = target;
+		// the unit a right click sends is the one the chasers follow, and it outruns them
+		RTSUnit unit = Add<RTSUnit>("RTSUnit", new Vector3(45, 1, 20));
+		unit.moveSpeed = 12;
+		Add<ChaseTransform>("ChaseTransform", new Vector3(5, 1, 30)).target = unit.transform;
 
 		Transform[] route = { new GameObject("Patrol_WP1").transform, new GameObject("Patrol_WP2").transform, new GameObject("Patrol_WP3").transform };
 		route[0].position = new Vector3(10, 1, 10); route[1].position = new Vector3(30, 1, 10); route[2].position = new Vector3(30, 1, 30);
@@ -264,18 +267,17 @@ public static class Scenes
 		patrol.showGizmo = false;
 		PatrolChase chaser = Add<PatrolChase>("PatrolChase", route[0].position);
 		chaser.waypoints = route;
-		chaser.target = target;
+		chaser.target = unit.transform;
 		chaser.showGizmo = false;
-		Add<RTSUnit>("RTSUnit", new Vector3(30, 1, 5));
 	}
 
-	// ---- G5 to G18: a level ----
+	// ---- a level ----
 	static GameObject Weapon(string name)
 	{
 		GameObject weapon = Engine.Prefab("WPN_" + name);
 		SCR_Weapon_Base script = weapon.AddComponent<SCR_Weapon_Base>();
 		script.m_WeaponName = name;
-		script.m_Silhouette = Engine.Blank();
+		script.m_Silhouette = Engine.Blank("m_Silhouette_" + name);
 		script.m_AmmoInBag = 40;
 		return weapon;
 	}
@@ -284,7 +286,7 @@ public static class Scenes
 	{
 		SCR_TextIndicator indicator = Engine.Prefab("TextIndicator").AddComponent<SCR_TextIndicator>();
 		indicator.gameObject.AddComponent<GUIText>();
-		indicator.m_IndicatorTextures = Blanks(5);
+		indicator.m_IndicatorTextures = Blanks("m_IndicatorTextures", 5);
 		Gui("Background", new Rect(), indicator.transform);
 		return indicator;
 	}
@@ -345,7 +347,7 @@ public static class Scenes
 		GuiScript<SCR_TapButton>("Button_Pause", new Rect(w - 90, h - 90, 80, 80), hud.transform);
 		GuiScript<SCR_TapButton>("Button_AmmoType", new Rect(w - 340, 20, 150, 150), hud.transform);
 		hud.m_Silhouette = GuiScript<SCR_TapButton>("HUD_WeaponSilhouette", new Rect(w - 260, h - 90, 150, 80), hud.transform).guiTexture;
-		Gui("HUD_Radar", new Rect(20, h - 148, 128, 128), hud.transform).texture = Engine.Blank(128, 128);
+		Gui("HUD_Radar", new Rect(20, h - 148, 128, 128), hud.transform).texture = Engine.Blank("HUD_Radar", 128, 128);
 		hud.m_Blood = Gui("HUD_Blood", Full(), hud.transform);
 		hud.m_WeaponName = Add<GUIText>("HUD_WeaponName", Vector3.zero, hud.transform);
 		hud.m_ScoreIndicator = Add<GUIText>("HUD_ScoreIndicator", Vector3.zero, hud.transform);
@@ -366,7 +368,7 @@ public static class Scenes
 		stats.m_PainClip = Clip("Pain");
 		SCR_PlayerControl control = player.AddComponent<SCR_PlayerControl>();
 		control.m_MovementSpeed = 300; control.m_LookSpeed = new Vector2(1, 1); control.m_CamBobHeight = 0.1f; control.m_CamBobSpeed = 0.5f;
-		control.m_Grenade = grenade; control.m_ThrowForce = 500;
+		control.m_Grenade = grenade; control.m_ThrowForce = 100;
 		player.AddComponent<SCR_Radar>().m_RadarRange = 30;
 		player.GetComponent<SCR_Radar>().m_RadarSearchTime = 0.5f;
 		Camera eye = MainCamera(new Vector3(0, 1.8f, -15), Quaternion.identity, player.transform);
@@ -381,7 +383,7 @@ public static class Scenes
 		SCR_GameManager game = Add<AudioSource>("MAN_GameManager", Vector3.zero).gameObject.AddComponent<SCR_GameManager>();
 		game.audio.clip = Clip("Music");
 		SCR_Menu04_Button_InvertToggle invert = Button<SCR_Menu04_Button_InvertToggle>("Button_Invert");
-		invert.m_Overlay = Blanks(2);
+		invert.m_Overlay = Blanks("m_Overlay", 2);
 		SCR_Menu04_Page pause = Page<SCR_Menu04_Page_Pause>("Page_Pause", 1, Button<SCR_Menu04_Button_Unpause>("Button_Unpause"),
 			LevelSelect("Button_Quit", -1), invert);
 		SCR_Menu04_Controller_Pause pauseMenu = Add<SCR_Menu04_Controller_Pause>("PauseMenu", Vector3.zero);
@@ -390,8 +392,8 @@ public static class Scenes
 		game.m_PauseMenu = pauseMenu.gameObject;
 
 		SCR_EndLevelSplash splash = GuiScript<SCR_EndLevelSplash>("EndLevelSplash", Full());
-		splash.m_WinBackground = Blanks(9);
-		splash.m_LossBackground = Blanks(9);
+		splash.m_WinBackground = Blanks("m_WinBackground", 9);
+		splash.m_LossBackground = Blanks("m_LossBackground", 9);
 		splash.m_Score = Add<GUIText>("Splash_Score", Vector3.zero, splash.transform);
 		splash.m_HighScore = Add<GUIText>("Splash_HighScore", Vector3.zero, splash.transform);
 		splash.m_ScoreDisplay = Add<GUIText>("Splash_ScoreText", Vector3.zero, splash.transform);
@@ -405,7 +407,7 @@ public static class Scenes
 		Add<SCR_EnemyManager>("MAN_EnemyManager", Vector3.zero).m_MaxEnemies = 10;
 		GameObject decal = Engine.Prefab("Decal");
 		decal.AddComponent<Renderer>();
-		decal.AddComponent<SCR_HitObject>().m_Textures = Blanks(3);
+		decal.AddComponent<SCR_HitObject>().m_Textures = Blanks("m_Textures", 3);
 		SCR_DecalManager decals = Add<SCR_DecalManager>("MAN_DecalManager", Vector3.zero);
 		decals.m_MaxDecals = 5;
 		decals.m_DecalObj = decal;
@@ -431,10 +433,16 @@ public static class Scenes
 		ammo.m_AmmoToGivePrimary = 30; ammo.m_AmmoToGiveAll = 10;
 		Pickup<SCR_Pickup_Health>("Pickup_Health", new Vector3(-20, 1, -6), indicator, roomA).m_HealthBonus = 25;
 		Pickup<SCR_Pickup_Weapon>("Pickup_Weapon", new Vector3(-14, 1, 6), indicator, roomA).m_Weapon = (GameObject)Resources.Load("Prefabs/Weapons/WPN_ak47");
-		Transform machine = Add<Renderer>("VendingMachine", new Vector3(-14, 1, -8), roomA).transform;
-		SCR_Pickup_VendingMachine vending = Box("VendingTrigger", new Vector3(-14, 1, -6), new Vector3(2, 2, 2), 0, true, machine).AddComponent<SCR_Pickup_VendingMachine>();
-		vending.m_Indicator = indicator;
-		vending.m_VendingSound = Clip("Vending");
+		Pickup<SCR_Pickup_Weapon>("Pickup_Beretta", new Vector3(-14, 1, 12), indicator, roomA).m_Weapon = (GameObject)Resources.Load("Prefabs/Weapons/WPN_beretta");
+		// a row of six vending machines: the money lasts for five
+		for (int i = 0; i < 6; i++)
+		{
+			Transform machine = Add<Renderer>("VendingMachine", new Vector3(-26 + 4 * i, 1, -14), roomA).transform;
+			SCR_Pickup_VendingMachine vending = Box("VendingTrigger", new Vector3(-26 + 4 * i, 1, -12), new Vector3(2, 2, 2), 0, true, machine)
+				.AddComponent<SCR_Pickup_VendingMachine>();
+			vending.m_Indicator = indicator;
+			vending.m_VendingSound = Clip("Vending");
+		}
 
 		Enemy<SCR_Enemy_Base>("Enemy_A", new Vector3(-5, 1, 15), roomA);
 		Enemy<SCR_Enemy_Flying_Shooter>("Enemy_Flyer", new Vector3(-5, 4, -15), roomA);

@@ -15,9 +15,9 @@ public class SCR_MenuButton3D : MonoBehaviour
 	
 	public virtual void ShowSubMenu(SCR_MainMenuNavigator nav)
 	{
-		nav.m_InMenu = true;
 		if (m_SubMenu)
 		{
+			nav.m_InMenu = true;
 			m_SubMenu.SetActiveRecursively(true);
 		}
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// G11 enemies, G12 grenade, G16 radar, and the enemy side of G7 and G13
+// enemies, the grenade, the radar, and the enemies' side of shooting and the door
 public class EnemyTests
 {
 	static SCR_PlayerStats Player { get { return LevelTests.Player; } }

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// G5 to G10, G13 to G15, G17, G18: a level, without its enemies unless a test needs them
+// a level (player, weapons, HUD, pickups, door, numpad, end splash, audio), without its enemies unless a test needs them
 public class LevelTests
 {
 	public static SCR_PlayerStats Player { get { return Play.Get<SCR_PlayerStats>("Player"); } }
@@ -102,6 +102,8 @@ public class LevelTests
 		Play.Click(0, 0, 1);
 		Rigidbody grenade = Play.Find("Grenade(Clone)").rigidbody;
 		Assert.True(grenade.velocity.x > 0);
+		Play.Seconds(2.1f);
+		Assert.True(Player.m_CurrentHealth < 100);
 
 		Walk(-14, 6);
 		Walk(-20, 0);
@@ -211,29 +213,25 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void AWeaponAlreadyHeldGivesTenAmmoAndTheVendingMachineSellsHealthOnlyForEnoughMoney()
+	public void AWeaponAlreadyHeldGivesTenAmmoAndTheVendingMachinesSellHealthUntilTheMoneyRunsOut()
 	{
 		LoadLevel();
-		GameObject second = (GameObject)Object.Instantiate(Play.Find("Pickup_Weapon"));
-		second.transform.position = new Vector3(-14, 1, 12);
-		Walk(-14, 6);
 		Walk(-14, 12);
-		Assert.Equal(2, Player.m_Weapons.Length);
-		Assert.Equal(50, Player.m_Weapons[1].m_AmmoInBag);
+		Assert.Single(Player.m_Weapons);
+		Assert.Equal(50, Player.m_Weapons[0].m_AmmoInBag);
 
 		Play.Seconds(2.1f);
-		Walk(-14, -6);
+		Walk(-26, -12);
 		Assert.Equal(110, Player.m_CurrentHealth);
 		Assert.Equal(20, Player.GetMoney());
 		Assert.Equal("+10 health!", Play.Find("TextIndicator(Clone)").guiText.text);
+		for (int i = 1; i < 6; i++) Walk(-26 + 4 * i, -12);
 		Play.Frames(1);
-		Assert.False(Play.Find("VendingTrigger").active);
-
-		LoadLevel();
-		Player.ModifyMoney(-22);
-		Walk(-14, -6);
-		Assert.Equal(100, Player.m_CurrentHealth);
+		Assert.Equal(150, Player.m_CurrentHealth);
 		Assert.Equal(0, Player.GetMoney());
+		List<GameObject> machines = Engine.FindAll("VendingTrigger");
+		Assert.False(machines[4].active);
+		Assert.True(machines[5].active);
 	}
 
 	[Fact]

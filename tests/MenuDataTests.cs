@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// G1 loading screen, G20 level descriptions, G21 weapon stats
+// the loading screen, the level descriptions and the weapon stats
 public class MenuDataTests
 {
 	[Fact]

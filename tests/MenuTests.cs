@@ -1,16 +1,16 @@
 using UnityEngine;
 using Xunit;
 
-// G2 page menu, G3 map menu, G4 3D menu, G19 menu visuals
+// the page menu, the map menu, the 3D menu and the menu visuals
 public class MenuTests
 {
 	static SCR_Menu04_Controller Controller { get { return Play.Get<SCR_Menu04_Controller>("MenuController"); } }
 	static SCR_Menu04_Page Page(eMenuPages page) { return Controller.m_Pages[(int)page]; }
 
 	[Fact]
-	public void PageMenuStartsOnTheMainPageAndAReleaseOnAPressedButtonSwitchesPage()
+	public void PageMenuStartsOnTheMainPageAndLiftingAFingerFromAPressedButtonSwitchesPage()
 	{
-		Play.Load("MainMenu");
+		Play.Load("MainMenu", 1024, 768, RuntimePlatform.IPhonePlayer);
 		Play.Frames(1);
 		Assert.Equal(6, Controller.TexIndex);
 		Assert.True(Page(eMenuPages.eMP_Main).gameObject.active);
@@ -18,15 +18,15 @@ public class MenuTests
 		Assert.Same(Page(eMenuPages.eMP_Main).m_Backgrounds[6], Page(eMenuPages.eMP_Main).guiTexture.texture);
 
 		SCR_Menu04_Button play = Page(eMenuPages.eMP_Main).m_Buttons[0];
-		Engine.SetMouse(508, 447);
-		Engine.SetMouseButton(0, true);
-		Play.Frames(1);
+		Engine.SetTouches(new Vector2(508, 447));
+		Play.Frames(2);
 		Assert.True(play.guiTexture.enabled);
 		Assert.True(Page(eMenuPages.eMP_Main).gameObject.active);
-		Engine.SetMouseButton(0, false);
-		Play.Frames(1);
+		Engine.SetTouches();
+		Play.Frames(2);
 		Assert.True(Page(eMenuPages.eMP_LevelSelect).gameObject.active);
 		Assert.False(Page(eMenuPages.eMP_Main).gameObject.active);
+		Assert.Equal("MainMenu", Engine.LoadedScene);
 	}
 
 	[Fact]
@@ -183,6 +183,8 @@ public class MenuTests
 		Play.Frames(1);
 		SCR_MainMenuNavigator navigator = Play.Get<SCR_MainMenuNavigator>("MenuNavigator");
 		Assert.False(Play.Find("NewGameConfirm").active);
+		Play.Click(512, 583);
+		Assert.False(navigator.m_InMenu);
 		Play.Click(512, 384);
 		Assert.True(Play.Find("NewGameConfirm").active);
 		Assert.True(navigator.m_InMenu);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// P1 to P7: the path-finding kit in the example's Pathfinding scene
+// the path-finding kit (graphs, A*, binary heap, five agents) in the example's Pathfinding scene
 public class PathfindingTests
 {
 	static void Load(_GraphType type)
@@ -150,18 +150,19 @@ public class PathfindingTests
 	}
 
 	[Fact]
-	public void ChaseTransformFollowsItsTargetAndStaysPutWhenItCannotMove()
+	public void ChaseTransformFollowsTheUnitWhereverItIsSentAndStaysPutWhenItCannotMove()
 	{
 		Load(_GraphType.Grid);
-		Play.Seconds(2);
-		Assert.True(Distance("ChaseTransform", 10, 30) < 1);
-		Play.Find("Target").transform.position = new Vector3(10, 1, 40);
-		Play.Seconds(3);
-		Assert.True(Distance("ChaseTransform", 10, 40) < 1);
+		Vector2 pixel = Pixel(10.5f, 40.5f);
+		Play.Click(pixel.x, pixel.y, 1);
+		Play.Seconds(10);
+		Assert.True(Distance("ChaseTransform", 10.5f, 40.5f) < 1);
 		Play.Get<ChaseTransform>("ChaseTransform").m_CanMove = false;
-		Play.Find("Target").transform.position = new Vector3(3, 1, 35);
+		pixel = Pixel(3.5f, 35.5f);
+		Play.Click(pixel.x, pixel.y, 1);
 		Play.Seconds(3);
-		Assert.True(Distance("ChaseTransform", 10, 40) < 1);
+		Assert.True(Distance("RTSUnit", 3.5f, 35.5f) < 0.5f);
+		Assert.True(Distance("ChaseTransform", 10.5f, 40.5f) < 1);
 	}
 
 	[Fact]
@@ -180,21 +181,23 @@ public class PathfindingTests
 	}
 
 	[Fact]
-	public void PatrolChaseChasesATargetInRangeAndSightThenGoesBackToPatrolling()
+	public void PatrolChaseChasesTheUnitSentNearItsRouteThenGoesBackToPatrollingWhenItGetsAway()
 	{
 		Load(_GraphType.Grid);
 		PatrolChase agent = Play.Get<PatrolChase>("PatrolChase");
-		Transform target = Play.Find("Target").transform;
+		Transform unit = Play.Find("RTSUnit").transform;
 		Play.Seconds(0.5f);
 		Assert.Equal("Patroling", Play.Field(agent, "state").ToString());
-		target.position = agent.transform.position + new Vector3(0, 0, 4);
-		Play.Frames(1);
+		Vector2 pixel = Pixel(25.5f, 5.5f);
+		Play.Click(pixel.x, pixel.y, 1);
+		for (int frame = 0; frame < 1000 && Play.Field(agent, "state").ToString() == "Patroling"; frame++) Play.Frames(1);
 		Assert.Equal("Chasing", Play.Field(agent, "state").ToString());
 		Vector3 before = agent.transform.position;
 		Play.Frames(10);
-		Assert.True(Vector3.Distance(agent.transform.position, target.position) < Vector3.Distance(before, target.position));
-		target.position = new Vector3(3, 1, 45);
-		Play.Frames(1);
+		Assert.True(Vector3.Distance(agent.transform.position, unit.position) < Vector3.Distance(before, unit.position));
+		pixel = Pixel(45.5f, 25.5f);
+		Play.Click(pixel.x, pixel.y, 1);
+		Play.Seconds(3);
 		Assert.Equal("Patroling", Play.Field(agent, "state").ToString());
 	}
 

@@ -29,7 +29,7 @@ namespace UnityEngine
 		public static float FrameTime = 0.02f;
 		/// <summary>The scene last loaded.</summary>
 		public static string LoadedScene { get; private set; }
-		/// <summary>Every line printed (Debug.Log, OpenURL, errors), and the names of the clips that played.</summary>
+		/// <summary>Every line printed (Debug.Log, OpenURL, errors, clips as they play), and the names of the clips that played.</summary>
 		public static List<string> Output = new List<string>(), Sounds = new List<string>();
 		/// <summary>When true, printed lines are only kept in Output.</summary>
 		public static bool Quiet;
@@ -50,11 +50,13 @@ namespace UnityEngine
 		static Engine() { SetScreen(1024, 768); }
 
 		/// <summary>A scene object by name, active or not.</summary>
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in s_Objects) if (!go.m_Destroyed && !go.IsAsset && go.name == name) return go;
-			return null;
-		}
+		public static GameObject Find(string name) { List<GameObject> all = FindAll(name); return all.Count > 0 ? all[0] : null; }
+
+		/// <summary>Every scene object of the name, active or not.</summary>
+		public static List<GameObject> FindAll(string name) { return s_Objects.FindAll(go => !go.m_Destroyed && !go.IsAsset && go.name == name); }
+
+		/// <summary>The saved settings, by key.</summary>
+		public static Dictionary<string, int> Prefs { get { return PlayerPrefs.s_Ints; } }
 
 		public static void Register(string scene, Action builder) { s_Builders[scene] = builder; }
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
@@ -63,7 +65,8 @@ namespace UnityEngine
 		public static void SetMouseButton(int button, bool down) { Input.s_Buttons[button] = down; }
 		public static void SetKey(KeyCode key, bool down) { if (down) Input.s_Keys.Add(key); else Input.s_Keys.Remove(key); }
 		public static void SetAxis(string axis, float value) { Input.s_Axes[axis] = value; }
-		/// <summary>The fingers on the screen; each one's phase and delta follow from the last frame.</summary>
+		/// <summary>The fingers on the screen; each one's phase and delta follow from the last frame. As on a phone,
+		/// the first finger also moves the mouse and holds its left button.</summary>
 		public static void SetTouches(params Vector2[] positions)
 		{
 			Touch[] touches = new Touch[positions.Length];
@@ -75,13 +78,14 @@ namespace UnityEngine
 				touches[i].phase = !had ? TouchPhase.Began : (touches[i].deltaPosition.x != 0 || touches[i].deltaPosition.y != 0) ? TouchPhase.Moved : TouchPhase.Stationary;
 			}
 			Input.s_Touches = touches;
+			if (positions.Length > 0) SetMouse(positions[0].x, positions[0].y);
 		}
 
 		/// <summary>A game object that is an asset: it gets no messages and Find does not see it.</summary>
 		public static GameObject Prefab(string name) { GameObject go = new GameObject(name); go.m_Asset = true; return go; }
 		public static void Resource(string path, Object asset) { s_Resources[path] = asset; }
-		/// <summary>A blank placeholder for missing art.</summary>
-		public static Texture2D Blank(int width = 4, int height = 4) { Texture2D t = new Texture2D(width, height); t.name = "blank"; return t; }
+		/// <summary>A blank placeholder for missing art, named after what it stands for.</summary>
+		public static Texture2D Blank(string name, int width = 4, int height = 4) { Texture2D t = new Texture2D(width, height); t.name = name; return t; }
 
 		/// <summary>Clears the scene (but what DontDestroyOnLoad keeps) and runs the scene's builder, then Awake.</summary>
 		public static void Load(string scene)
@@ -143,6 +147,7 @@ namespace UnityEngine
 			foreach (Object obj in s_ToDestroy.ToArray()) Destroy(obj);
 			s_ToDestroy.Clear();
 			Input.s_LastButtons = (bool[])Input.s_Buttons.Clone();
+			Input.s_LastButtons[0] |= Input.s_Touches.Length > 0;
 			Input.s_LastKeys = new HashSet<KeyCode>(Input.s_Keys);
 			s_LastTouches = Array.ConvertAll(Input.s_Touches, t => t.position);
 			SetTouches(s_LastTouches);
@@ -353,6 +358,11 @@ namespace UnityEngine
 			if (!Quiet) Console.WriteLine(line);
 		}
 
-		internal static void Played(AudioClip clip) { if (clip != null) Sounds.Add(clip.name); }
+		internal static void Played(AudioClip clip)
+		{
+			if (clip == null) return;
+			Sounds.Add(clip.name);
+			Print("Sound " + clip.name);
+		}
 	}
 }

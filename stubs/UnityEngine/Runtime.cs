@@ -38,8 +38,8 @@ namespace UnityEngine
 		internal static Touch[] s_Touches = new Touch[0];
 
 		public static Vector3 mousePosition { get { return s_Mouse; } }
-		public static bool GetMouseButton(int button) { return s_Buttons[button]; }
-		public static bool GetMouseButtonDown(int button) { return s_Buttons[button] && !s_LastButtons[button]; }
+		public static bool GetMouseButton(int button) { return s_Buttons[button] || (button == 0 && s_Touches.Length > 0); }
+		public static bool GetMouseButtonDown(int button) { return GetMouseButton(button) && !s_LastButtons[button]; }
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key) && !s_LastKeys.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return s_Axes.TryGetValue(axisName, out v) ? v : 0; }
