@@ -150,7 +150,7 @@ public class PathfindingTests
 	}
 
 	[Fact]
-	public void ChaseTransformFollowsTheUnitWhereverItIsSentAndStaysPutWhenItCannotMove()
+	public void RTSUnitGoesWhereTheFloorIsRightClickedAndChaseTransformFollowsItUnlessItCannotMove()
 	{
 		Load(_GraphType.Grid);
 		Vector2 pixel = Pixel(10.5f, 40.5f);
@@ -199,15 +199,5 @@ public class PathfindingTests
 		Play.Click(pixel.x, pixel.y, 1);
 		Play.Seconds(3);
 		Assert.Equal("Patroling", Play.Field(agent, "state").ToString());
-	}
-
-	[Fact]
-	public void RTSUnitGoesWhereTheFloorIsRightClicked()
-	{
-		Load(_GraphType.Grid);
-		Vector2 pixel = Pixel(40.5f, 10.5f);
-		Play.Click(pixel.x, pixel.y, 1);
-		Play.Seconds(4);
-		Assert.True(Distance("RTSUnit", 40.5f, 10.5f) < 0.5f);
 	}
 }
