@@ -368,7 +368,7 @@ public static class Scenes
 		stats.m_PainClip = Clip("Pain");
 		SCR_PlayerControl control = player.AddComponent<SCR_PlayerControl>();
 		control.m_MovementSpeed = 300; control.m_LookSpeed = new Vector2(1, 1); control.m_CamBobHeight = 0.1f; control.m_CamBobSpeed = 0.5f;
-		control.m_Grenade = grenade; control.m_ThrowForce = 100;
+		control.m_Grenade = grenade; control.m_ThrowForce = 200;
 		player.AddComponent<SCR_Radar>().m_RadarRange = 30;
 		player.GetComponent<SCR_Radar>().m_RadarSearchTime = 0.5f;
 		Camera eye = MainCamera(new Vector3(0, 1.8f, -15), Quaternion.identity, player.transform);
@@ -445,7 +445,8 @@ public static class Scenes
 		}
 
 		Enemy<SCR_Enemy_Base>("Enemy_A", new Vector3(-5, 1, 15), roomA);
-		Enemy<SCR_Enemy_Flying_Shooter>("Enemy_Flyer", new Vector3(-5, 4, -15), roomA);
+		Rigidbody flyer = Enemy<SCR_Enemy_Flying_Shooter>("Enemy_Flyer", new Vector3(-5, 4, -15), roomA).rigidbody;
+		flyer.useGravity = false; flyer.drag = 2;
 		Enemy<SCR_Enemy_Base>("Enemy_B", new Vector3(15, 1, 10), roomB);
 
 		// the exit and its numpad puzzle

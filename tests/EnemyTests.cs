@@ -66,15 +66,26 @@ public class EnemyTests
 		LevelTests.LoadLevel(true);
 		SCR_Enemy_Base enemy = Enemy("Enemy_A");
 		enemy.GetComponent<ChaseTransform>().m_CanMove = false;
+		enemy.transform.position = new Vector3(-5, 1, 15);
 		Object.Destroy(Play.Find("Enemy_Flyer"));
-		LevelTests.Walk(-5, 9);
-		Object.Instantiate(Play.Get<SCR_PlayerControl>("Player").m_Grenade, new Vector3(-5, 1, 13), Quaternion.identity);
+		LevelTests.Walk(-5, 11);
+		Object.Instantiate(Play.Get<SCR_PlayerControl>("Player").m_Grenade, new Vector3(-5, 1, 17), Quaternion.identity);
 		Play.Seconds(2.1f);
 		Assert.Null(GameObject.Find("Grenade(Clone)"));
 		Assert.Contains("Explosion", Engine.Sounds);
-		Assert.Equal(100 - (int)(100 / Mathf.Pow(2f / 8 + 1, 2)), enemy.m_Health);
-		Assert.Equal(100 - (int)(50 / Mathf.Pow(4f / 8 + 1, 2)), Player.m_CurrentHealth);
-		Assert.True(enemy.rigidbody.velocity.z > 0);
+		// the grenade fell to the floor: (-5, 0, 17)
+		Assert.Equal(100 - (int)(100 / Mathf.Pow(System.MathF.Sqrt(5) / 8 + 1, 2)), enemy.m_Health);
+		Assert.Equal(100 - (int)(50 / Mathf.Pow(System.MathF.Sqrt(37) / 8 + 1, 2)), Player.m_CurrentHealth);
+		Assert.True(enemy.rigidbody.velocity.z < 0 && enemy.transform.position.y > 1);
+
+		// the pushed enemy lands, stops, then chases and hurts the player again
+		Play.Seconds(2);
+		Assert.Equal(1, enemy.transform.position.y, 3);
+		Assert.Equal(Vector3.zero, enemy.rigidbody.velocity);
+		int health = Player.m_CurrentHealth;
+		enemy.GetComponent<ChaseTransform>().m_CanMove = true;
+		Play.Seconds(4);
+		Assert.True(Player.m_CurrentHealth < health);
 	}
 
 	[Fact]

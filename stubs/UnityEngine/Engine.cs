@@ -122,7 +122,7 @@ namespace UnityEngine
 				foreach (GameObject go in Live())
 				{
 					Rigidbody body = go.GetComponent<Rigidbody>();
-					if (body != null) go.transform.position += body.velocity * Time.fixedDeltaTime;
+					if (body != null) body.Move(Time.fixedDeltaTime);
 				}
 			}
 			Triggers();

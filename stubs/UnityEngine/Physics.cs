@@ -29,13 +29,39 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
+		public float mass = 1, drag;
+		public bool useGravity = true;
 		public void AddForce(Vector3 force) { velocity = velocity + force / mass * Time.fixedDeltaTime; }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
 			Vector3 d = transform.position - explosionPosition;
 			float falloff = Mathf.Max(0, 1 - d.magnitude / explosionRadius);
 			AddForce((d.normalized + Vector3.up * upwardsModifier * 0.1f).normalized * explosionForce * falloff);
+		}
+
+		// one physics step: gravity and drag, then landing on the top of a collider below, where ground friction slows it
+		internal void Move(float dt)
+		{
+			if (useGravity) velocity = velocity + Physics.gravity * dt;
+			velocity = velocity * (1 - drag * dt);
+			Collider own = GetComponent<Collider>();
+			Vector3 min, max, step = velocity * dt;
+			if (own != null) own.GetBox(0, out min, out max); else min = max = transform.position;
+			float ground = float.NegativeInfinity;
+			foreach (Collider c in Physics.Colliders(~0))
+			{
+				Vector3 lo, hi;
+				c.GetBox(0, out lo, out hi);
+				if (c != own && hi.y <= min.y + 1e-4f && hi.y >= min.y + step.y && max.x + step.x > lo.x && min.x + step.x < hi.x && max.z + step.z > lo.z && min.z + step.z < hi.z)
+					ground = Math.Max(ground, hi.y);
+			}
+			if (ground > float.NegativeInfinity)
+			{
+				step.y = ground - min.y;
+				Vector3 slide = new Vector3(velocity.x, 0, velocity.z);
+				velocity = slide.normalized * Math.Max(0, slide.magnitude - 6 * dt);
+			}
+			transform.position += step;
 		}
 	}
 
@@ -50,6 +76,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		const int k_DefaultLayers = ~(1 << 2);
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		internal static IEnumerable<Collider> Colliders(int layerMask)
 		{
