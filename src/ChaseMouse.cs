@@ -69,7 +69,7 @@ public class ChaseMouse : MonoBehaviour
         while (true)
         {
             // If the mouse has moved
-            if (lastMousePos != Input.mousePosition)
+            if (lastMousePos != Input.mousePosition && !searching)
             {
                 lastMousePos = Input.mousePosition;
                 // Cast a ray from the camera towards the mouse's position in 3D world space 

@@ -98,7 +98,7 @@ public class ChaseTransform : MonoBehaviour
             Move(currentPoint);
 
             // If close enough, remove this point
-            if (Vector3.Distance(transform.position, currentPoint) < 0.1f)
+            if (Vector3.Distance(transform.position, new Vector3(currentPoint.x, transform.position.y, currentPoint.z)) < 0.1f)
             {
                 path.RemoveAt(0);
             }

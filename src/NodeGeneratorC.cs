@@ -164,11 +164,13 @@ public class NodeGeneratorC : MonoBehaviour
 		
 		// generate location of node
 		float startX = area.startX;
-		for ( float i =  startX ; i < startX + area.widthX; i += gridSize ) 
+		for ( int x = 0 ; x < (int) Mathf.Ceil (area.widthX/gridSize ); x++ ) 
 		{
+			float i = startX + x * gridSize;
 			float startY = area.startZ;
-			for ( float j = startY ; j < startY + area.widthZ; j += gridSize  ) 
+			for ( int z = 0 ; z < (int) Mathf.Ceil (area.widthZ/gridSize); z++ ) 
 			{
+				float j = startY + z * gridSize;
 				Ray ray = new Ray( new Vector3(i+ gridSize/2 , 500.0f , j+ gridSize/2), -Vector3.up);
 				
 				RaycastHit hit;
@@ -216,8 +218,8 @@ public class NodeGeneratorC : MonoBehaviour
 		
 		time =  Time.realtimeSinceStartup;		//debug
 		
-		int rowLength = (int) ( area.widthX / gridSize );
-		int columnLength = (int) ( area.widthZ / gridSize ); 
+		int rowLength = (int) Mathf.Ceil ( area.widthX / gridSize );
+		int columnLength = (int) Mathf.Ceil ( area.widthZ / gridSize ); 
 		
 		count = 0;
 		foreach (Node node in nodeGraph)
@@ -386,7 +388,7 @@ public class NodeGeneratorC : MonoBehaviour
 				// get right - X axis
 				while ( true )
 				{
-					if (rightCount == 0)
+					if (rightCount == 0 && i % rowLength + 1 < rowLength)
 					{
 						slope = ( nodeGraph[i+1].pos - nodeGraph[i].pos ).normalized.y;
 					}
@@ -431,7 +433,7 @@ public class NodeGeneratorC : MonoBehaviour
 				// get upward
 				while ( true )
 				{
-					if (upCount == 0)
+					if (upCount == 0 && i + rowLength < nodeGraph.Length)
 					{
 						slope = ( nodeGraph[i+rowLength].pos - node.pos ).normalized.y;
 					}
@@ -683,8 +685,8 @@ public class NodeGeneratorC : MonoBehaviour
 		// remove pointy end
 		if ( !connectDiagonalNeighbour )
 		{
-			int rowLength = (int) ( area.widthX / gridSize );
-			int columnLength = (int) ( area.widthZ / gridSize );
+			int rowLength = (int) Mathf.Ceil ( area.widthX / gridSize );
+			int columnLength = (int) Mathf.Ceil ( area.widthZ / gridSize );
 			
 			for ( int i = 0; i < nodeGraph.Length; i ++ )
 			{
@@ -697,7 +699,7 @@ public class NodeGeneratorC : MonoBehaviour
 					if ( i > columnLength -1 &&  i < columnLength * rowLength - columnLength )
 					{
 						// count corner one
-						if ( i - columnLength -1 < nodeGraph.Length && nodeGraph[i - columnLength -1 ].walkable )
+						if ( i - columnLength -1 >= 0 && nodeGraph[i - columnLength -1 ].walkable )
 						{	walkableCount++;	}
 						
 						if ( i - columnLength + 1 < nodeGraph.Length && nodeGraph[i - columnLength + 1].walkable	)

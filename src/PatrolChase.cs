@@ -99,7 +99,7 @@ public class PatrolChase : MonoBehaviour
             }
         }
         // Chase
-        else if (state == _State.Chasing)
+        else if (state == _State.Chasing && target != null)
         {
             // If close enough, estimate end point
             Move(target.position);
@@ -139,6 +139,12 @@ public class PatrolChase : MonoBehaviour
                 ResumePatrol();
             }
         }
+        // Target destroyed while chasing, resume patrolling
+        else if (state == _State.Chasing)
+        {
+            state = _State.Patroling;
+            ResumePatrol();
+        }
     }
 
     void Move(Vector3 point)
@@ -168,7 +174,8 @@ public class PatrolChase : MonoBehaviour
     /// </summary>
     void ResumePatrol()
     {
-        SearchPath(waypoints[currentWP].position);
+        if (waypoints != null && waypoints.Length > 0)
+            SearchPath(waypoints[currentWP].position);
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ public class SCR_AudioManager : MonoBehaviour
 	public float m_AmbientDelay;
 	private float m_AmbientTimer;
 	public AudioSource[] Triggers;
+	private bool[] m_TriggersPlaying;
 	private AudioSource[] sources;
 
 	// Use this for initialization
@@ -31,7 +32,7 @@ public class SCR_AudioManager : MonoBehaviour
 	{
 		m_AmbientTimer += Time.deltaTime;
 
-		if(m_AmbientTimer >= m_AmbientDelay)
+		if(m_AmbientTimer >= m_AmbientDelay && m_AmbientSounds != null && m_AmbientSounds.Length > 0)
 		{
 			// Reset timer
 			m_AmbientTimer = 0.0f;
@@ -52,8 +53,10 @@ public class SCR_AudioManager : MonoBehaviour
 
 		if(Triggers != null)
 		{
+			m_TriggersPlaying = new bool[Triggers.Length];
 			for(int i = 0; i < Triggers.Length; ++i)
 			{
+				m_TriggersPlaying[i] = Triggers[i].isPlaying;
 				Triggers[i].Pause();
 			}
 		}
@@ -66,9 +69,15 @@ public class SCR_AudioManager : MonoBehaviour
 		{
 			sources[i].Play();
 		}
-		for(int i = 0; i < Triggers.Length; ++i)
+		if(m_TriggersPlaying != null)
 		{
-			Triggers[i].Play();
+			for(int i = 0; i < m_TriggersPlaying.Length; ++i)
+			{
+				if(m_TriggersPlaying[i])
+				{
+					Triggers[i].Play();
+				}
+			}
 		}
 	}
 

@@ -44,6 +44,11 @@ public class SCR_DecalManager : MonoBehaviour
 
 	public void PlaceDecal(Transform prnt, RaycastHit hit)
 	{
+		if(m_Decals.Length == 0)
+		{
+			return;
+		}
+
 		if(m_Decals[m_CurrentDecal] == null)
 		{
 			Debug.Log("new decal");

@@ -186,7 +186,7 @@ public class SCR_EndLevelSplash : MonoBehaviour {
 		
 		Rect test = new Rect(Screen.width * 0.5f, Screen.height * 0.5f, 0,0);
 		
-		if(player.m_CurrentHealth < 0)
+		if(player.m_CurrentHealth <= 0)
 		{
 			
 			m_ScoreDisplay.text = "Your score is:";

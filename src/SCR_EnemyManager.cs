@@ -50,9 +50,10 @@ public class SCR_EnemyManager : MonoBehaviour
 
 	public void EndLevel()
 	{
-		while(m_Enemies.Count < 0)
+		while(m_Enemies != null && m_Enemies.Count > 0)
 		{
-			Destroy((GameObject)m_Enemies[0]);
+			Destroy(((SCR_Enemy_Base)m_Enemies[0]).gameObject);
+			m_Enemies.RemoveAt(0);
 		}
 	}
 
@@ -101,6 +102,11 @@ public class SCR_EnemyManager : MonoBehaviour
 				}
 			}
 
+			if(create)
+			{
+				s_Instance = new GameObject("MAN_EnemyManager").AddComponent<SCR_EnemyManager>();
+				s_Instance.Initialize();
+			}
 		}
 		
 		return s_Instance;

@@ -31,8 +31,8 @@ public class SCR_InputManager : MonoBehaviour
 				//if controller plugged in, override normal PC
 				if( Input.GetJoystickNames().Length > 0)
 				{
-					Vect.x = (int)Input.GetAxis("Ctlr_leftX");
-					Vect.z = (int)Input.GetAxis("Ctlr_leftY");
+					Vect.x = Input.GetAxis("Ctlr_leftX");
+					Vect.z = Input.GetAxis("Ctlr_leftY");
 				}
 				break;
 			case eControlSchemes.eCS_iOS:
@@ -64,8 +64,8 @@ public class SCR_InputManager : MonoBehaviour
 				
 				if(Input.GetJoystickNames().Length > 0)
 				{
-					Vect.x = (int)Input.GetAxis("Ctlr_rightX");
-					Vect.y = (int)Input.GetAxis("Ctlr_rightY");
+					Vect.x = Input.GetAxis("Ctlr_rightX");
+					Vect.y = Input.GetAxis("Ctlr_rightY");
 				}
 				break;
 			
@@ -239,7 +239,7 @@ public class SCR_InputManager : MonoBehaviour
 					break;
 			}
 		}
-		return false;
+		return bSwitch;
 	}
 	
 	public void Pause(bool pause)

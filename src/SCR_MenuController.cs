@@ -83,7 +83,7 @@ public class SCR_MenuController : MonoBehaviour {
 
             if (Physics.Raycast(ray, out hit))
             {
-                SCR_MenuButton02 button = hit.transform.parent.GetComponent<SCR_MenuButton02>();
+                SCR_MenuButton02 button = hit.transform.parent ? hit.transform.parent.GetComponent<SCR_MenuButton02>() : null;
 
                 if (button)
                 {
@@ -99,7 +99,7 @@ public class SCR_MenuController : MonoBehaviour {
         {
             if (m_Moving == false)
             {
-                SCR_MenuButton02 button = newHit.transform.parent.GetComponent<SCR_MenuButton02>();
+                SCR_MenuButton02 button = newHit.transform.parent ? newHit.transform.parent.GetComponent<SCR_MenuButton02>() : null;
                 if (button == null) { button = newHit.transform.GetComponent<SCR_MenuButton02>(); }
 
                 if (button)

@@ -14,8 +14,7 @@ public class SCR_Pickup_Base : MonoBehaviour {
 
     public virtual void Pickup() {
         if (m_PickupSound) {
-            audio.clip = m_PickupSound;
-            audio.Play();
+            AudioSource.PlayClipAtPoint(m_PickupSound, transform.position);
         }
         GameObject.Destroy(gameObject);
     }

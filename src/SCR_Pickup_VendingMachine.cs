@@ -44,7 +44,7 @@ public class SCR_Pickup_VendingMachine : MonoBehaviour {
                 indi.ShowIndicator("+" + m_HealthAmount + " health!", 2.5f, m_IndicatorPos, eIndicatorTypes.eIT_VendingMachine);
             }
             else {
-                stats.ModifyMoney(-stats.GetMoney());
+                stats.ModifyMoney(m_Cost);
             }
         }
     }
@@ -53,6 +53,7 @@ public class SCR_Pickup_VendingMachine : MonoBehaviour {
         if (m_PickedUp) {
             gameObject.active = false;
             m_Machine.renderer.material.shader = m_FlickerShaderA;
+            return;
         }
         int rand = UnityEngine.Random.Range(0, 10);
         if (rand == 0) {

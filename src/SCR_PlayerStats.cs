@@ -51,7 +51,7 @@ public class SCR_PlayerStats : MonoBehaviour
         {
             for (int i = 0; i < m_Weapons.Length; ++i)
             {
-                Destroy(m_Weapons[i]);
+                Destroy(m_Weapons[i].gameObject);
             }
 
             objInventory.GetComponent<SCR_PlayerInventory>().SpawnWeapons(this);
@@ -134,7 +134,7 @@ public class SCR_PlayerStats : MonoBehaviour
                 m_MultiKillCounter = 0;
                 m_Multiplier = 1;
             }
-            if (m_CurrentHealth < 0)
+            if (m_CurrentHealth <= 0)
             {
                 Debug.Log("DEAD");
                 StartCoroutine("KillPlayer");

@@ -47,6 +47,7 @@ public class SCR_Radar : MonoBehaviour
         if (m_RadarTimer <= 0)
         {
             m_RadarTimer = m_RadarSearchTime;
+            if (tex) Destroy(tex);
             tex = new Texture2D(128, 128, TextureFormat.ARGB32, false);
             tex.SetPixels(((Texture2D)BaseTexture).GetPixels());
 
@@ -85,7 +86,7 @@ public class SCR_Radar : MonoBehaviour
            
                    
                    float newx = dir.x * Mathf.Cos(a *Mathf.Sign(dot)) - dir.z * Mathf.Sin(a * Mathf.Sign(dot));
-                   float newz = dir.x * Mathf.Sin(a) + dir.z * Mathf.Cos(a);
+                   float newz = dir.x * Mathf.Sin(a * Mathf.Sign(dot)) + dir.z * Mathf.Cos(a);
 
                    Vector2 pos;
                    pos.x = newx * dist * texWidth + (float)texWidth * 0.5f;
@@ -96,7 +97,7 @@ public class SCR_Radar : MonoBehaviour
 
             Vector3 dir2 = m_EndPos - transform.position;
             dir2.Normalize();
-            float dot2 = Vector3.Dot(transform.right, dir2);
+            float dot2 = Vector3.Dot(new Vector3(0.0f, 0.0f, 1.0f), -transform.right);
             float a2 = Vector3.Angle(new Vector3(0.0f, 0.0f, 1.0f), transform.forward);
            
             a2 *= 0.017453292f * Mathf.Sign(dot2);

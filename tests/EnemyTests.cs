@@ -41,6 +41,13 @@ public class EnemyTests
 		Assert.Equal(2, SCR_EnemyManager.Instance().GetEnemyCount());
 		Assert.Equal(20, Player.GetScore());
 		Assert.Equal(2, Player.GetMultiplier());
+
+		// a manager made when the scene has none
+		Object.Destroy(Play.Find("MAN_EnemyManager"));
+		Play.Frames(1);
+		SCR_EnemyManager manager = SCR_EnemyManager.Instance();
+		Assert.True(manager);
+		Assert.Same(Player, manager.GetPlayer());
 	}
 
 	[Fact]
@@ -142,6 +149,16 @@ public class EnemyTests
 		Assert.NotSame(blank, first);
 		Assert.Equal(8, Pixels(first, Color.red));
 		Assert.Equal(4, Pixels(first, Color.green));
+
+		// turned to face -x, the enemies and the exit (on the right) lie behind: their dots are below the middle
+		LevelTests.Walk(-20, -5);
+		Player.transform.rotation = Quaternion.LookRotation(new Vector3(-1, 0, 0));
+		Play.Seconds(0.5f);
+		Assert.True(first == null);
+		first = (Texture2D)radar.texture;
+		Color[] pixels = first.GetPixels();
+		for (int i = 0; i < pixels.Length; i++) if (pixels[i].a == 1) Assert.True(i / first.width < 64, "dot at row " + i / first.width);
+		Assert.Equal(8, Pixels(first, Color.red));
 
 		Object.Destroy(Play.Find("Enemy_A"));
 		Object.Destroy(Play.Find("Enemy_Flyer"));

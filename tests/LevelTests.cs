@@ -68,6 +68,13 @@ public class LevelTests
 		Engine.SetAxis("Mouse X", 1);
 		Play.Frames(10);
 		Assert.True(Vector3.Angle(new Vector3(1, 0, 0), Player.transform.forward) > 10);
+
+		// a gamepad's sticks tilted part way
+		Engine.SetJoysticks("Gamepad");
+		Engine.SetAxis("Ctlr_leftY", 0.5f);
+		Engine.SetAxis("Ctlr_rightX", 0.5f);
+		Assert.Equal(0.5f, SCR_InputManager.Instance().GetMove().z);
+		Assert.Equal(0.5f, SCR_InputManager.Instance().GetLook().x);
 	}
 
 	[Fact]
@@ -113,6 +120,10 @@ public class LevelTests
 		Assert.Equal("ak47", Play.Get<SCR_HUD>("GUI_Hud").m_WeaponName.text);
 		Assert.Same(Weapon.m_Silhouette, Play.Get<SCR_HUD>("GUI_Hud").m_Silhouette.texture);
 		Assert.False(Player.m_Weapons[0].gameObject.active);
+		// the switch-ammo key
+		Engine.SetKey(KeyCode.Alpha2, true);
+		Play.Frames(1);
+		Assert.Equal(false, Play.Field(Play.Get<SCR_PlayerControl>("Player"), "canSwitchAmmo"));
 	}
 
 	[Fact]
@@ -141,6 +152,13 @@ public class LevelTests
 		Play.Seconds(1.1f);
 		Assert.Equal(20, Weapon.m_AmmoInClip);
 		Assert.Equal(20, Weapon.m_AmmoInBag);
+
+		// a decal manager made when the scene has none
+		Object.Destroy(Play.Find("MAN_DecalManager"));
+		Engine.SetMouseButton(0, true);
+		Play.Seconds(1);
+		Assert.InRange(Weapon.m_AmmoInClip, 16, 17);
+		Assert.DoesNotContain(Engine.Output, line => line.StartsWith("Exception"));
 	}
 
 	[Fact]
@@ -188,6 +206,7 @@ public class LevelTests
 		Assert.Equal(2, Player.m_Weapons.Length);
 		Assert.Equal("ak47", Weapon.m_WeaponName);
 		Assert.Equal("beretta", Player.m_Weapons[1].m_WeaponName);
+		Assert.Single(Engine.FindAll("WPN_beretta(Clone)"));
 	}
 
 	[Fact]
@@ -232,6 +251,11 @@ public class LevelTests
 		List<GameObject> machines = Engine.FindAll("VendingTrigger");
 		Assert.False(machines[4].active);
 		Assert.True(machines[5].active);
+		// short of the cost, the machine takes nothing
+		Player.ModifyMoney(3);
+		Walk(-20, 0);
+		Walk(-6, -12);
+		Assert.Equal(3, Player.GetMoney());
 	}
 
 	[Fact]
@@ -294,7 +318,7 @@ public class LevelTests
 	[Fact]
 	public void ReachingTheExitShowsTheWinSplashSavesANewHighScoreAndItsButtonsWork()
 	{
-		LoadLevel();
+		LoadLevel(true);
 		PlayerPrefs.SetInt("HighScore", 20);
 		Player.ModifyScore(50);
 		Walk(25, 0);
@@ -304,6 +328,7 @@ public class LevelTests
 		Assert.Same(splash.m_WinBackground[6], splash.guiTexture.texture);
 		Assert.Equal("50", splash.m_Score.text);
 		Assert.Equal(50, PlayerPrefs.GetInt("HighScore"));
+		Assert.Null(GameObject.FindGameObjectWithTag("Enemy"));
 		Play.Click(950, 40);
 		Assert.Equal(3, PlayerPrefs.GetInt("currentlevel"));
 		Assert.Equal("LoadingScene", Engine.LoadedScene);
@@ -319,6 +344,9 @@ public class LevelTests
 		Assert.Contains(Engine.Sounds, s => s.StartsWith("Ambient_"));
 		SCR_AudioManager manager = SCR_AudioManager.Instance();
 		Assert.True(manager.audio.isPlaying);
+		manager.Pause();
+		manager.Unpause();
+		Assert.False(manager.Triggers[0].isPlaying);
 		manager.Triggers[0].Play();
 		manager.Pause();
 		Assert.True(AudioListener.pause);
@@ -327,5 +355,12 @@ public class LevelTests
 		manager.Unpause();
 		Assert.False(AudioListener.pause);
 		Assert.True(manager.audio.isPlaying && manager.Triggers[0].isPlaying);
+
+		// a manager made when the scene has none
+		Object.Destroy(manager.gameObject);
+		Play.Key(KeyCode.P);
+		Play.Key(KeyCode.P);
+		Assert.Equal("MAN_AudioManager", SCR_AudioManager.Instance().name);
+		Assert.DoesNotContain(Engine.Output, line => line.StartsWith("Exception"));
 	}
 }

@@ -174,6 +174,16 @@ public class MenuTests
 		Engine.SetMouse(0, 0);
 		Play.Seconds(1.5f);
 		Assert.Equal(0, controller.transform.position.z, 0);
+
+		// a collider at the root, under the mouse and then a finger, is no button
+		GameObject ground = new GameObject("Ground");
+		ground.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+		ground.transform.position = new Vector3(0, -5, 0);
+		Play.Frames(1);
+		Engine.SetTouches(new Vector2(0, 0));
+		Play.Frames(1);
+		Engine.SetTouches();
+		Assert.DoesNotContain(Engine.Output, line => line.StartsWith("Exception"));
 	}
 
 	[Fact]

@@ -33,6 +33,14 @@ public class PathfindingTests
 		return new Vector2(512 * (1 + (x - 25) / (60 * Mathf.Tan(Mathf.PI / 6) * 4 / 3)), 384 * (1 + (z - 25) / (60 * Mathf.Tan(Mathf.PI / 6))));
 	}
 
+	// a right click that sends the unit to a floor point, and the time it takes
+	static void Send(float x, float z)
+	{
+		Vector2 pixel = Pixel(x, z);
+		Play.Click(pixel.x, pixel.y, 1);
+		Play.Seconds(5);
+	}
+
 	static float Distance(string agent, float x, float z)
 	{
 		Vector3 p = Play.Find(agent).transform.position;
@@ -54,6 +62,13 @@ public class PathfindingTests
 		Assert.NotEqual(open.section, NodeAt(10.5f, 45.5f).section);
 		Assert.NotEqual(open.section, NodeAt(43.5f, 43.5f).section);
 		Assert.Equal(open.section, NodeAt(30.5f, 30.5f).section);
+
+		// a grid size that the area is no whole number of, added up in steps that drift
+		NodeGeneratorC generator = Play.Get<NodeGeneratorC>("NodeGenerator");
+		generator.area = new Area(0, 0, 10, 10.2f);
+		generator.gridSize = 0.4f;
+		generator.GenerateGraph();
+		Assert.Equal(4, NodeAt(5, 5).neighbourNode.Length);
 	}
 
 	[Fact]
@@ -71,6 +86,16 @@ public class PathfindingTests
 			Assert.Equal(a.neighboursList.Length, a.sortedNeighbourNodes.Count);
 			Assert.True(a.width >= 1 && a.length >= 1);
 		}
+
+		// without erosion, the last row and the node beside the obstacle's corner are walkable too, and ANodes one node long leave both to start their own
+		NodeGeneratorC generator = Play.Get<NodeGeneratorC>("NodeGenerator");
+		generator.area = new Area(16, 15, 10, 10);
+		generator.erodeIteration = 0;
+		generator.maxANodeSize = 1;
+		generator.GenerateGraph();
+		float covered = 0;
+		foreach (ANode a in NodeGeneratorC.GetNodeGraphA()) covered += a.width * a.length;
+		Assert.Equal(System.Array.FindAll(NodeGeneratorC.GetWalkableList(), w => w).Length, covered);
 	}
 
 	[Fact]
@@ -153,6 +178,8 @@ public class PathfindingTests
 	public void RTSUnitGoesWhereTheFloorIsRightClickedAndChaseTransformFollowsItUnlessItCannotMove()
 	{
 		Load(_GraphType.Grid);
+		// its path points lie lower than the agent
+		Play.Find("ChaseTransform").transform.position = new Vector3(5, 1.5f, 30);
 		Vector2 pixel = Pixel(10.5f, 40.5f);
 		Play.Click(pixel.x, pixel.y, 1);
 		Play.Seconds(10);
@@ -199,5 +226,20 @@ public class PathfindingTests
 		Play.Click(pixel.x, pixel.y, 1);
 		Play.Seconds(3);
 		Assert.Equal("Patroling", Play.Field(agent, "state").ToString());
+
+		// without waypoints it stays where it lost the unit; a destroyed unit is lost too
+		Load(_GraphType.Grid);
+		agent = Play.Get<PatrolChase>("PatrolChase");
+		agent.waypoints = new Transform[0];
+		Send(12.5f, 12.5f);
+		Assert.Equal("Chasing", Play.Field(agent, "state").ToString());
+		Send(45.5f, 25.5f);
+		Assert.Equal("Patroling", Play.Field(agent, "state").ToString());
+		Send(12.5f, 12.5f);
+		Assert.Equal("Chasing", Play.Field(agent, "state").ToString());
+		Object.Destroy(Play.Find("RTSUnit"));
+		Play.Frames(2);
+		Assert.Equal("Patroling", Play.Field(agent, "state").ToString());
+		Assert.DoesNotContain(Engine.Output, line => line.StartsWith("Exception"));
 	}
 }

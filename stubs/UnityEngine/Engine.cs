@@ -40,7 +40,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects.ToArray()) MarkDestroyed(go);
 			s_Objects.Clear(); s_ToDestroy.Clear(); s_Invokes.Clear(); s_Routines.Clear(); s_Resources.Clear();
 			s_Touching.Clear(); Output.Clear(); Sounds.Clear(); PlayerPrefs.s_Ints.Clear(); Input.s_Axes.Clear();
-			Input.s_Keys.Clear(); Input.s_LastKeys.Clear(); Input.s_Touches = new Touch[0]; s_LastTouches = new Vector2[0];
+			Input.s_Keys.Clear(); Input.s_LastKeys.Clear(); Input.s_Touches = new Touch[0]; s_LastTouches = new Vector2[0]; Input.s_Joysticks = new string[0];
 			Input.s_Buttons = new bool[3]; Input.s_LastButtons = new bool[3]; Input.s_Mouse = Vector3.zero;
 			Time.timeScale = 1; Time.time = 0; Time.realtimeSinceStartup = 0; AudioListener.pause = false; AudioListener.volume = 1;
 			s_LevelToLoad = null; LoadedScene = null; Application.platform = RuntimePlatform.WindowsPlayer;
@@ -65,6 +65,7 @@ namespace UnityEngine
 		public static void SetMouseButton(int button, bool down) { Input.s_Buttons[button] = down; }
 		public static void SetKey(KeyCode key, bool down) { if (down) Input.s_Keys.Add(key); else Input.s_Keys.Remove(key); }
 		public static void SetAxis(string axis, float value) { Input.s_Axes[axis] = value; }
+		public static void SetJoysticks(params string[] names) { Input.s_Joysticks = names; }
 		/// <summary>The fingers on the screen; each one's phase and delta follow from the last frame. As on a phone,
 		/// the first finger also moves the mouse and holds its left button.</summary>
 		public static void SetTouches(params Vector2[] positions)

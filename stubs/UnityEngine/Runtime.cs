@@ -36,6 +36,7 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_LastKeys = new HashSet<KeyCode>();
 		internal static Dictionary<string, float> s_Axes = new Dictionary<string, float>();
 		internal static Touch[] s_Touches = new Touch[0];
+		internal static string[] s_Joysticks = new string[0];
 
 		public static Vector3 mousePosition { get { return s_Mouse; } }
 		public static bool GetMouseButton(int button) { return s_Buttons[button] || (button == 0 && s_Touches.Length > 0); }
@@ -43,7 +44,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key) && !s_LastKeys.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return s_Axes.TryGetValue(axisName, out v) ? v : 0; }
-		public static string[] GetJoystickNames() { return new string[0]; }
+		public static string[] GetJoystickNames() { return s_Joysticks; }
 		public static int touchCount { get { return s_Touches.Length; } }
 		public static Touch GetTouch(int index) { return s_Touches[index]; }
 		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
