@@ -277,7 +277,7 @@ public class NodeGeneratorC : MonoBehaviour
 				} 
 				
 				// walkable neighbour - remove unwalkable node
-				nodeNeighbour = potentialNeighbour.ToArray() as Node[];
+				nodeNeighbour = potentialNeighbour.ToArray();
 				
 				// nodeNeighbour potentially contain unwalkable node			
 				foreach (Node neighbourNode in nodeNeighbour)
@@ -498,7 +498,7 @@ public class NodeGeneratorC : MonoBehaviour
 				// create ANode
 				ANode newMacro = new ANode(listMacro.Count);
 				
-				newMacro.allNodesList = nodeList.ToArray() as Node[];
+				newMacro.allNodesList = nodeList.ToArray();
 				
 				newMacro.sectionID = newMacro.allNodesList[0].section;	
 				
@@ -511,7 +511,7 @@ public class NodeGeneratorC : MonoBehaviour
 			}
 		}
 		
-		nodeGraphMacro = listMacro.ToArray() as ANode[];
+		nodeGraphMacro = listMacro.ToArray();
 		
 		// find neighbours for ANodes
 		foreach ( ANode node1 in nodeGraphMacro )
@@ -618,11 +618,11 @@ public class NodeGeneratorC : MonoBehaviour
 			}
 			
 			node1.pos /= node1.allNodesList.Length;
-			node1.neighboursList = neighbourList.ToArray() as ANode[];
+			node1.neighboursList = neighbourList.ToArray();
 			
 			foreach ( List<Node> pNode in listSortedNeighbourNodes )
 			{
-				node1.sortedNeighbourNodes.Add( pNode.ToArray() as Node[] );
+				node1.sortedNeighbourNodes.Add( pNode.ToArray() );
 			}
 			
 			

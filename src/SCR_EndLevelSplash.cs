@@ -65,7 +65,7 @@ public class SCR_EndLevelSplash : MonoBehaviour {
 			m_Highlighted = true;
 			
 			Touch t		= Input.GetTouch(0);	
-			Vector2 pos = (Vector2)t.position;
+			Vector2 pos = t.position;
 			
 			m_Highlighted = false;
 
@@ -176,7 +176,7 @@ public class SCR_EndLevelSplash : MonoBehaviour {
 		}
 
 		Highscore = PlayerPrefs.GetInt("HighScore", 0);
-		score = (int)SCR_EnemyManager.Instance().GetPlayer().GetScore();
+		score = SCR_EnemyManager.Instance().GetPlayer().GetScore();
 
 		if(score > Highscore)
 		{

@@ -107,7 +107,7 @@ public class SCR_Menu04_Controller : MonoBehaviour
 		if( Input.GetMouseButton(0) )
 		{
 			m_Highlighted = false;
-			Vector2 touchPos = (Vector2)Input.mousePosition;
+			Vector2 touchPos = Input.mousePosition;
 			
 			for( int i = 0; i < m_Pages.Length; i ++ )
 			{

@@ -51,8 +51,8 @@ public class SCR_Radar : MonoBehaviour
             tex = new Texture2D(128, 128, TextureFormat.ARGB32, false);
             tex.SetPixels(((Texture2D)BaseTexture).GetPixels());
 
-            int texHeight = (int)tex.height;
-            int texWidth = (int)tex.width;
+            int texHeight = tex.height;
+            int texWidth = tex.width;
             
             Collider[] hits = Physics.OverlapSphere(m_PlayerStats.transform.position, m_RadarRange, 1 << 9);
 
@@ -89,8 +89,8 @@ public class SCR_Radar : MonoBehaviour
                    float newz = dir.x * Mathf.Sin(a * Mathf.Sign(dot)) + dir.z * Mathf.Cos(a);
 
                    Vector2 pos;
-                   pos.x = newx * dist * texWidth + (float)texWidth * 0.5f;
-                   pos.y = newz * dist * texHeight + (float)texHeight * 0.5f;
+                   pos.x = newx * dist * texWidth + texWidth * 0.5f;
+                   pos.y = newz * dist * texHeight + texHeight * 0.5f;
                    tex.SetPixels((int)pos.x, (int)pos.y, 2, 2, cols);
                }
             }
@@ -106,8 +106,8 @@ public class SCR_Radar : MonoBehaviour
             float endZ = dir2.x * Mathf.Sin(a2) + dir2.z * Mathf.Cos(a2);
 
             Vector2 newPos;
-            newPos.x = endX * m_MaxRadarDist * 0.01f * texWidth + (float)texWidth * 0.5f;
-            newPos.y = endZ * m_MaxRadarDist * 0.01f * texHeight + (float)texHeight * 0.5f;
+            newPos.x = endX * m_MaxRadarDist * 0.01f * texWidth + texWidth * 0.5f;
+            newPos.y = endZ * m_MaxRadarDist * 0.01f * texHeight + texHeight * 0.5f;
 
             tex.SetPixels((int)newPos.x, (int)newPos.y, 2, 2, endCols);
 
