@@ -645,9 +645,6 @@ public class NodeGeneratorC : MonoBehaviour
 			node1.width = maxX - minX + gridSize;
 			node1.length = maxZ - minZ + gridSize;
 			
-			float startX = node1.pos.x - node1.width/2;
-			float startZ = node1.pos.z - node1.length/2;
-			
 			node1.allNodesList = null;
 		}
 		

@@ -27,10 +27,6 @@ public class SCR_GameManager : MonoBehaviour
 		m_PControl = GameObject.Find("Player").GetComponent<SCR_PlayerControl>();
 
 		// Place the player in a proper spawn location
-		Vector2 position = new Vector2();
-		position.x = Screen.width * 0.5f;
-		position.y = 0;
-
 		GameObject currentLevelSpawn = GameObject.FindGameObjectWithTag ("PlayerSpawn");
 		m_Player.transform.position = currentLevelSpawn.transform.position;
 		m_Player.transform.rotation = currentLevelSpawn.transform.rotation;

@@ -66,7 +66,7 @@ public class SCR_Grenade : MonoBehaviour {
 		
 		if (m_Particles)
 		{
-			GameObject e = Instantiate(m_Particles, transform.position, transform.rotation) as GameObject;
+			Instantiate(m_Particles, transform.position, transform.rotation);
 		}
 		
 		int randExplosion = Random.Range(0, m_Explosions.Length);

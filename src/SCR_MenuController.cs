@@ -76,9 +76,7 @@ public class SCR_MenuController : MonoBehaviour {
     {
         if (Input.touchCount == 1 && m_Moving == false)
         {
-            Vector2 temp = Input.GetTouch(0).position;
-            Vector3 temp1 = new Vector3(temp.x, temp.y, 0);
-            Ray ray = Camera.mainCamera.ScreenPointToRay(temp1);
+            Ray ray = Camera.mainCamera.ScreenPointToRay(Input.GetTouch(0).position);
             RaycastHit hit;
 
             if (Physics.Raycast(ray, out hit))
