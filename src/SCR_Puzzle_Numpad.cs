@@ -74,7 +74,7 @@ public class SCR_Puzzle_Numpad : SCR_Puzzle_Base
 		float half_width	= 50;
 		float half_height	= 50;
 
-		Rect numrect = new Rect(m_HalfWidth - (half_width + number_width), m_HalfHeight - half_height, 100, number_width);
+		Rect numrect = new Rect(m_HalfWidth - (half_width + number_width), m_HalfHeight - half_height, number_width, number_width);
 		if(CanInput == true)
 		{
 			//the grey indicator

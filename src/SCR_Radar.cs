@@ -56,7 +56,7 @@ public class SCR_Radar : MonoBehaviour
             
             Collider[] hits = Physics.OverlapSphere(m_PlayerStats.transform.position, m_RadarRange, 1 << 9);
 
-            float dot = Vector3.Dot(new Vector3(0.0f, 0.0f, 1.0f), -transform.right);
+            float dot = Vector3.Dot(Vector3.forward, -transform.right);
 
             foreach (Collider hit in hits)
             {
@@ -81,8 +81,8 @@ public class SCR_Radar : MonoBehaviour
                    dir.Normalize();
                    dist *= 0.01f;
 
-                   float a = Vector3.Angle(new Vector3(0.0f, 0.0f, 1.0f), transform.forward);
-                   a *= 0.017453292f;
+                   float a = Vector3.Angle(Vector3.forward, transform.forward);
+                   a *= Mathf.Deg2Rad;
            
                    
                    float newx = dir.x * Mathf.Cos(a *Mathf.Sign(dot)) - dir.z * Mathf.Sin(a * Mathf.Sign(dot));
@@ -97,10 +97,10 @@ public class SCR_Radar : MonoBehaviour
 
             Vector3 dir2 = m_EndPos - transform.position;
             dir2.Normalize();
-            float dot2 = Vector3.Dot(new Vector3(0.0f, 0.0f, 1.0f), -transform.right);
-            float a2 = Vector3.Angle(new Vector3(0.0f, 0.0f, 1.0f), transform.forward);
+            float dot2 = Vector3.Dot(Vector3.forward, -transform.right);
+            float a2 = Vector3.Angle(Vector3.forward, transform.forward);
            
-            a2 *= 0.017453292f * Mathf.Sign(dot2);
+            a2 *= Mathf.Deg2Rad * Mathf.Sign(dot2);
 
             float endX = dir2.x * Mathf.Cos(a2) - dir2.z * Mathf.Sin(a2);
             float endZ = dir2.x * Mathf.Sin(a2) + dir2.z * Mathf.Cos(a2);
