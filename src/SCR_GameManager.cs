@@ -165,7 +165,7 @@ public class SCR_GameManager : MonoBehaviour
 			
 			if(create)
 			{
-				s_Instance = new GameObject("MAN_GametManager").AddComponent<SCR_GameManager>();
+				s_Instance = new GameObject("MAN_GameManager").AddComponent<SCR_GameManager>();
 				s_Instance.Initialize();
 			}
 		}

@@ -286,14 +286,14 @@ public class SCR_InputManager : MonoBehaviour
 	    if (s_Instance == null)
 	    {
 		    bool Create = false;
-		    GameObject IOBManager = GameObject.Find("MAN_InputManager");
-		    if ( IOBManager == null )
+		    GameObject manager = GameObject.Find("MAN_InputManager");
+		    if ( manager == null )
 		    {
 		        Create = true;
 		    }
 		    else
 		    {
-		        s_Instance =  IOBManager.GetComponent<SCR_InputManager>();
+		        s_Instance =  manager.GetComponent<SCR_InputManager>();
 		        if( s_Instance == null )
 		        {
 		            Create = true;
@@ -304,7 +304,7 @@ public class SCR_InputManager : MonoBehaviour
 		    if ( Create)
 		    {
 		        GameObject PrefabManager = new GameObject();
-		        PrefabManager.name = "MAN_InputtManager";
+		        PrefabManager.name = "MAN_InputManager";
 		        s_Instance = PrefabManager.AddComponent<SCR_InputManager>();
 
 		        s_Instance.Initialize();
